@@ -1,0 +1,360 @@
+using Boomlagoon.JSON;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// MonoBehaviour for serializers to wrap up wealth hash data.
+/// </summary>
+public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>, PlayerWealth
+{
+	public Dictionary<WealthType, pint> Resources;
+
+	public HashSet<WealthType> enchants = new HashSet<WealthType>();
+
+	public Dictionary<WealthType, WealthEnchant> enchantsDict = new Dictionary<WealthType, WealthEnchant>();
+
+	public DateTime lastHeartIncrease;
+
+	/// <summary>
+	/// Starts with starting rubies, full lives and the heart timer at now; deserialized data
+	/// replaces these defaults.
+	/// </summary>
+	public ServerSynchronizedWealth()
+	{
+		this.Resources = new Dictionary<WealthType, pint>();
+		this.Resources[WealthType.RUBIES] = The.rubySetup.StartingRubies();
+		this.Resources[WealthType.LIVES] = The.rubySetup.MaxLives;
+		this.lastHeartIncrease = DateTime.UtcNow;
+	}
+
+	public static ServerSynchronizedWealth Deserialize(string s)
+	{
+		return ServerSynchronizedWealth.DeserializeJson(JsonObject.Parse(s));
+	}
+
+	public static ServerSynchronizedWealth DeserializeJson(JsonObject source)
+	{
+		if (source == null)
+		{
+			return null;
+		}
+		ServerSynchronizedWealth serverSynchronizedWealth = new ServerSynchronizedWealth();
+		// Each Push is matched by a Pop below so pint parsing knows which member it is reading;
+		// keep them paired.
+		PintHelper.PushMemberName("Resources");
+		JsonObject @object = source.GetObject("Resources");
+		if (@object != null)
+		{
+			// A Resources object in JSON replaces the defaults entirely, so absent resource types
+			// are no longer present.
+			serverSynchronizedWealth.Resources = new Dictionary<WealthType, pint>();
+			foreach (KeyValuePair<string, JSONValue> keyValuePair in @object)
+			{
+				// An unknown key falls back to RUBIES, and a second fallback then makes Add throw
+				// on the duplicate key.
+				WealthType key = WealthType.RUBIES;
+				try
+				{
+					string text = Utils.DecodeEncodedNonAsciiCharacters(keyValuePair.Key);
+					if (text != string.Empty)
+					{
+						key = (WealthType)((int)Enum.Parse(typeof(WealthType), text));
+					}
+				}
+				catch (Exception ex)
+				{
+					Debug.LogError("Enum parse error " + ex);
+				}
+				PintHelper.PushMemberName(key.ToString());
+				pint value = pint.Parse(keyValuePair.Value);
+				PintHelper.PopMemberName();
+				serverSynchronizedWealth.Resources.Add(key, value);
+			}
+		}
+		PintHelper.PopMemberName();
+		PintHelper.PushMemberName("enchants");
+		JSONArray array = source.GetArray("enchants");
+		if (array != null)
+		{
+			// Legacy list of enchant types; OnDeserialized turns each into an indefinite enchant.
+			serverSynchronizedWealth.enchants = new HashSet<WealthType>();
+			foreach (JSONValue jsonvalue in array)
+			{
+				WealthType item = WealthType.RUBIES;
+				try
+				{
+					string text2 = Utils.DecodeEncodedNonAsciiCharacters(jsonvalue.Str);
+					if (text2 != string.Empty)
+					{
+						item = (WealthType)((int)Enum.Parse(typeof(WealthType), text2));
+					}
+				}
+				catch (Exception ex2)
+				{
+					Debug.LogError("Enum parse error " + ex2);
+				}
+				serverSynchronizedWealth.enchants.Add(item);
+			}
+		}
+		PintHelper.PopMemberName();
+		PintHelper.PushMemberName("enchantsDict");
+		JsonObject object2 = source.GetObject("enchantsDict");
+		if (object2 != null)
+		{
+			serverSynchronizedWealth.enchantsDict = new Dictionary<WealthType, WealthEnchant>();
+			foreach (KeyValuePair<string, JSONValue> keyValuePair2 in object2)
+			{
+				WealthType key2 = WealthType.RUBIES;
+				try
+				{
+					string text3 = Utils.DecodeEncodedNonAsciiCharacters(keyValuePair2.Key);
+					if (text3 != string.Empty)
+					{
+						key2 = (WealthType)((int)Enum.Parse(typeof(WealthType), text3));
+					}
+				}
+				catch (Exception ex3)
+				{
+					Debug.LogError("Enum parse error " + ex3);
+				}
+				PintHelper.PushMemberName(key2.ToString());
+				WealthEnchant value2 = WealthEnchant.DeserializeJson(keyValuePair2.Value.Obj);
+				PintHelper.PopMemberName();
+				serverSynchronizedWealth.enchantsDict.Add(key2, value2);
+			}
+		}
+		PintHelper.PopMemberName();
+		PintHelper.PushMemberName("lastHeartIncrease");
+		// Both spellings of the heart timestamp are read; the capitalised one is read last and
+		// wins when both are present.
+		if (!string.IsNullOrEmpty(source.GetString("lastHeartIncrease")))
+		{
+			try
+			{
+				serverSynchronizedWealth.lastHeartIncrease = DateTime.Parse(source.GetString("lastHeartIncrease"));
+			}
+			catch (FormatException)
+			{
+				Debug.Log("Wrong date format: " + source.GetString("lastHeartIncrease"));
+			}
+		}
+		PintHelper.PopMemberName();
+		PintHelper.PushMemberName("LastHeartIncrease");
+		if (!string.IsNullOrEmpty(source.GetString("LastHeartIncrease")))
+		{
+			try
+			{
+				serverSynchronizedWealth.LastHeartIncrease = DateTime.Parse(source.GetString("LastHeartIncrease"));
+			}
+			catch (FormatException)
+			{
+				Debug.Log("Wrong date format: " + source.GetString("LastHeartIncrease"));
+			}
+		}
+		PintHelper.PopMemberName();
+		// Must run after all fields are read so the legacy enchants set is folded into
+		// enchantsDict.
+		serverSynchronizedWealth.OnDeserialized();
+		return serverSynchronizedWealth;
+	}
+
+	public override string Serialize()
+	{
+		return this.SerializeJson().ToString();
+	}
+
+	public JsonObject SerializeJson()
+	{
+		JsonObject jsonObject = new JsonObject();
+		// Type tag for the server; the other requests use the same "_t" key.
+		jsonObject.Add("_t", "ServerSynchronizedWealth");
+		PintHelper.PushMemberName("Resources");
+		if (this.Resources != null)
+		{
+			JsonObject jsonObject2 = new JsonObject();
+			foreach (KeyValuePair<WealthType, pint> keyValuePair in this.Resources)
+			{
+				PintHelper.PushMemberName(keyValuePair.Key.ToString());
+				// Resource values are written in their encrypted save form, not as plain numbers.
+				jsonObject2.Add(keyValuePair.Key.ToString(), keyValuePair.Value.EncryptForSave());
+				PintHelper.PopMemberName();
+			}
+			jsonObject.Add("Resources", jsonObject2);
+		}
+		PintHelper.PopMemberName();
+		PintHelper.PushMemberName("enchants");
+		if (this.enchants != null)
+		{
+			JSONArray jsonarray = new JSONArray();
+			foreach (WealthType wealthType in this.enchants)
+			{
+				jsonarray.Add(wealthType.ToString());
+			}
+			jsonObject.Add("enchants", jsonarray);
+		}
+		PintHelper.PopMemberName();
+		PintHelper.PushMemberName("enchantsDict");
+		if (this.enchantsDict != null)
+		{
+			JsonObject jsonObject3 = new JsonObject();
+			foreach (KeyValuePair<WealthType, WealthEnchant> keyValuePair2 in this.enchantsDict)
+			{
+				PintHelper.PushMemberName(keyValuePair2.Key.ToString());
+				// Null enchant entries are dropped from the output.
+				if (keyValuePair2.Value != null)
+				{
+					jsonObject3.Add(keyValuePair2.Key.ToString(), keyValuePair2.Value.SerializeJson());
+				}
+				PintHelper.PopMemberName();
+			}
+			jsonObject.Add("enchantsDict", jsonObject3);
+		}
+		PintHelper.PopMemberName();
+		PintHelper.PushMemberName("lastHeartIncrease");
+		if (this.lastHeartIncrease != default(DateTime))
+		{
+			jsonObject.Add("lastHeartIncrease", this.lastHeartIncrease.ToString());
+		}
+		PintHelper.PopMemberName();
+		PintHelper.PushMemberName("LastHeartIncrease");
+		if (this.LastHeartIncrease != default(DateTime))
+		{
+			jsonObject.Add("LastHeartIncrease", this.LastHeartIncrease.ToString());
+		}
+		PintHelper.PopMemberName();
+		return jsonObject;
+	}
+
+	public override void OnDeserialized()
+	{
+		base.OnDeserialized();
+		// Add throws if an enchant type is in both the set and the dictionary.
+		foreach (WealthType key in this.enchants)
+		{
+			this.enchantsDict.Add(key, new WealthEnchant());
+		}
+		// Cleared so the set is never folded in twice.
+		this.enchants.Clear();
+	}
+
+	public bool Fits(WealthType resourceType, int value)
+	{
+		// A missing resource type counts as not enough.
+		return this.Resources.ContainsKey(resourceType) && this.Resources[resourceType] >= value;
+	}
+
+	/// <summary>
+	/// Returns false and changes nothing when the type is missing or the balance is below the
+	/// value; the transaction type is not used here.
+	/// </summary>
+	public bool Consume(WealthType resourceType, int value, TransactionType type)
+	{
+		if (!this.Resources.ContainsKey(resourceType) || this.Resources[resourceType] < value)
+		{
+			return false;
+		}
+		this.Resources[resourceType] = (pint)((int)this.Resources[resourceType] - value);
+		return true;
+	}
+
+	/// <summary>
+	/// A missing resource reads as zero.
+	/// </summary>
+	public int Get(WealthType resourceType)
+	{
+		pint pint2;
+		if (this.Resources.TryGetValue(resourceType, out pint2))
+		{
+			return pint2;
+		}
+		return 0;
+	}
+
+	public void Set(WealthType resourceType, int amount)
+	{
+		// Lives are capped at MaxLives; other resources are stored as given, negatives included.
+		if (resourceType == WealthType.LIVES)
+		{
+			amount = Mathf.Min(The.rubySetup.MaxLives, amount);
+		}
+		this.Resources[resourceType] = amount;
+	}
+
+	public bool HasEnchant(WealthType itemType)
+	{
+		WealthEnchant wealthEnchant;
+		// An enchant with no expiration never expires.
+		return this.enchantsDict.TryGetValue(itemType, out wealthEnchant) && !wealthEnchant.Expired();
+	}
+
+	public DateTime? GetEnchantExpiration(WealthType itemType)
+	{
+		WealthEnchant wealthEnchant;
+		if (this.enchantsDict.TryGetValue(itemType, out wealthEnchant))
+		{
+			return wealthEnchant.expirationTime;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Never overwrites an existing enchant, so a timed one stays timed.
+	/// </summary>
+	public void GiveEnchant(WealthType itemType)
+	{
+		if (!this.enchantsDict.ContainsKey(itemType))
+		{
+			this.enchantsDict.Add(itemType, new WealthEnchant());
+		}
+	}
+
+	public void GiveEnchant(WealthType itemType, TimeSpan expiresIn)
+	{
+		WealthEnchant wealthEnchant;
+		if (this.enchantsDict.TryGetValue(itemType, out wealthEnchant))
+		{
+			wealthEnchant.Merge(expiresIn);
+		}
+		else
+		{
+			this.enchantsDict.Add(itemType, new WealthEnchant(expiresIn));
+		}
+	}
+
+	public void RemoveEnchant(WealthType itemType)
+	{
+		this.enchantsDict.Remove(itemType);
+	}
+
+	public DateTime LastHeartIncrease
+	{
+		get
+		{
+			return this.lastHeartIncrease;
+		}
+		set
+		{
+			this.lastHeartIncrease = value;
+		}
+	}
+
+	/// <summary>
+	/// Creates the entry at zero if needed, then clamps: for example 2 lives plus 5 with MaxLives 5
+	/// gives 5, and 3 minus 10 gives 0.
+	/// </summary>
+	public void AddLocally(WealthType resourceType, int amount, TransactionType txType, DateTime when)
+	{
+		if (!this.Resources.ContainsKey(resourceType))
+		{
+			this.Resources.Add(resourceType, 0);
+		}
+		int num = this.Resources[resourceType] + amount;
+		num = Mathf.Max(0, num);
+		if (resourceType == WealthType.LIVES)
+		{
+			num = Mathf.Min(The.rubySetup.MaxLives, num);
+		}
+		this.Resources[resourceType] = num;
+	}
+}
