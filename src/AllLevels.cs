@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Prefab holding the game's levels; ProjectConfig refers to it.
+/// </summary>
+public class AllLevels : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+public enum Campaign
+{
+    None,
+    Candy,
+    Jelly,
+    Chocolate
+}

@@ -1,0 +1,9 @@
+public enum ColorKind
+{
+    Random,
+    Red,
+    Green,
+    Blue,
+    Yellow,
+    Purple
+}

@@ -1,0 +1,5 @@
+public enum GameKind
+{
+    Default,
+    NewGame
+}

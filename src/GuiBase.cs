@@ -1,0 +1,6 @@
+/// <summary>
+/// Popups that other screens keep track of.
+/// </summary>
+public static class GuiBase {
+    public static BuyScreenNew paymentWindow;
+}

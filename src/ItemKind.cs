@@ -1,0 +1,20 @@
+public enum ItemKind
+{
+    None,
+    Normal,
+    LineCandy,
+    LineHorizontal,
+    LineVertical,
+    Fantik,
+    Harvest,
+    BonusTime,
+    BonusTurn,
+    BonusBooster,
+    Cake,
+    Chocolate,
+    ChocolateGenerator,
+    Creme1,
+    Creme2,
+    Creme3,
+    Creme4
+}

@@ -1,0 +1,10 @@
+public enum SpellKind
+{
+    None,
+    Shuffle,
+    Joker,
+    Mega,
+    Killer,
+    AddMoves,
+    AddTime
+}
