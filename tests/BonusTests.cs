@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class BonusTests
+{
+    private static List<Reward> Rewards()
+    {
+        return ((ChainedBonus)new BonusSetup().GetBonus(BonusKind.ChainedBonus)).rewards;
+    }
+
+    private static BonusResponse DayBonus(int day)
+    {
+        List<Reward> rewards = Rewards();
+        return new BonusResponse(rewards[day % rewards.Count], day, rewards);
+    }
+
+    private static string Output(Action action)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    [Fact]
+    public void DailyBonusPopupShowsTheWrappedDayItsRewardAndEachDayWithCloseButtons()
+    {
+        TestGame.Start();
+        BonusResponse bonus = DayBonus(8);
+
+        DailyBonusPopup.ShowPopup(bonus);
+
+        DailyBonusPopup popup = TestGame.Popup<DailyBonusPopup>();
+        Assert.True(popup.gameObject.activeSelf);
+        Assert.Equal("Day 2: here is your daily bonus!", popup.HeaderLabel.text);
+        Assert.Equal("1 Joker", popup.RewardLabel.text);
+        Assert.False(popup.icons[(int)RewardType.RUBIES].gameObject.activeSelf);
+        Assert.True(popup.icons[(int)RewardType.SPELL].gameObject.activeSelf);
+        Assert.Equal("BoosterJoker", popup.icons[(int)RewardType.SPELL].icon.spriteName);
+        Assert.Equal("Day 4", popup.Days[3].dayLabel.text);
+        Assert.Equal("20 rubies", popup.Days[3].rewardLabel.text);
+        Assert.Equal("Ruby", popup.Days[3].icon.spriteName);
+        Assert.Equal("BoosterMega", popup.Days[2].icon.spriteName);
+        Assert.Equal(new[] { "DayPast", "DayToday", "DayFuture", "DayFuture", "DayFuture", "DayFuture", "DayFuture" },
+            popup.Days.ConvertAll(day => day.background.spriteName));
+        Assert.True(popup.CloseButtons.activeSelf);
+        Assert.False(popup.ShareButtons.activeSelf);
+    }
+
+    [Fact]
+    public void DailyBonusPopupWhenLoggedInSharesOnTheShareClickOrAtOnceWithAutoShare()
+    {
+        TestGame.Start();
+        SocialNetwork.loggedIn = true;
+        bool closed = false;
+        DailyBonusPopup.ShowPopup(DayBonus(3), () => closed = true);
+        DailyBonusPopup popup = TestGame.Popup<DailyBonusPopup>();
+        Assert.True(popup.ShareButtons.activeSelf);
+        Assert.False(popup.CloseButtons.activeSelf);
+        Assert.True(popup.icons[(int)RewardType.RUBIES].gameObject.activeSelf);
+
+        string shared = Output(() => TestGame.Click(popup.shareButtons.shareButton));
+
+        Assert.True(closed);
+        Assert.False(popup.gameObject.activeSelf);
+        Assert.Contains("SocialNetwork: would post: I got 20 rubies as my daily bonus!", shared);
+
+        PlayerPrefs.SetInt("AutoShare", 1);
+        string autoShared = Output(() => DailyBonusPopup.ShowPopup(DayBonus(0)));
+
+        Assert.Contains("SocialNetwork: would post: I got 1 Shuffle as my daily bonus!", autoShared);
+        Assert.True(popup.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void DailyBonusPopupWithoutItsViewWarnsAndShowsNothing()
+    {
+        TestGame.Start();
+        DailyBonusPopup popup = TestGame.Popup<DailyBonusPopup>();
+        PrefabLibrary.popups.Remove(typeof(DailyBonusPopup));
+
+        string output = Output(() => DailyBonusPopup.ShowPopup(DayBonus(1)));
+
+        Assert.Contains("Warning: Popup not found: DailyBonusPopup", output);
+        Assert.False(popup.gameObject.activeSelf);
+        Assert.Null(popup.HeaderLabel.text);
+    }
+
+    [Fact]
+    public void CompletedGamePopupFocusesMoreGamesOrWithoutItsViewShowsTheCompletionText()
+    {
+        TestGame.Start();
+
+        CompletedGamePopup.ShowPopup();
+
+        CompletedGamePopup popup = TestGame.Popup<CompletedGamePopup>();
+        Assert.True(popup.gameObject.activeSelf);
+        Assert.Same(popup.moreGames.gameObject, AutoFocusButton.focused);
+
+        PrefabLibrary.popups.Remove(typeof(CompletedGamePopup));
+        CompletedGamePopup.ShowPopup();
+
+        ConfirmPopup confirm = TestGame.Popup<ConfirmPopup>();
+        Assert.True(confirm.gameObject.activeSelf);
+        Assert.Equal("Congratulations!\n\nYou have completed every level. New levels are coming soon.", confirm.Header.text);
+        Assert.False(confirm.ConfirmButton.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ConfirmPopupSecondButtonClosesThenActsAndTextOnlyHidesItAndCentresClose()
+    {
+        TestGame.Start();
+        List<string> calls = new List<string>();
+        ConfirmPopup.ShowPopup("Sure?", "Yes", () => calls.Add("action"), () => calls.Add("closed"));
+        ConfirmPopup popup = TestGame.Popup<ConfirmPopup>();
+        Assert.True(popup.ConfirmButton.gameObject.activeSelf);
+        Assert.Equal("Yes", popup.ConfirmLabel.text);
+
+        TestGame.Click(popup.ConfirmButton);
+
+        Assert.Equal(new[] { "closed", "action" }, calls);
+        Assert.False(popup.gameObject.activeSelf);
+
+        ConfirmPopup.ShowPopup("Done", () => calls.Add("closed again"));
+
+        Assert.Equal("Done", popup.Header.text);
+        Assert.False(popup.ConfirmButton.gameObject.activeSelf);
+        Assert.Equal(0, popup.CloseButton.transform.localPosition.x);
+        TestGame.Click(popup.CloseButton);
+        Assert.False(popup.gameObject.activeSelf);
+        Assert.Equal("closed again", calls[2]);
+    }
+
+    [Fact]
+    public void BonusSetupGivesEachKindsBonusWithItsRewardsAndThrowsForOtherKinds()
+    {
+        BonusSetup setup = new BonusSetup();
+
+        VipBonus vip = (VipBonus)setup.GetBonus(BonusKind.VipBonusRubies);
+        ChainedBonus chained = (ChainedBonus)setup.GetBonus(BonusKind.ChainedBonus);
+        OneTimeBonus registration = (OneTimeBonus)setup.GetBonus(BonusKind.RegistrationBonus);
+
+        Assert.Equal(RewardType.RUBIES, vip.reward.rewardType);
+        Assert.Equal(100, vip.reward.count);
+        Assert.Equal(7, chained.count);
+        Assert.Equal(new[] { SpellKind.Shuffle, SpellKind.Joker, SpellKind.Mega, SpellKind.None, SpellKind.Killer, SpellKind.Shuffle, SpellKind.None },
+            chained.rewards.ConvertAll(reward => reward.spellKind));
+        Assert.Equal(50, chained.rewards[6].count);
+        Assert.Equal(RewardType.RUBIES, registration.reward.rewardType);
+        Assert.Equal(10, registration.reward.count);
+        Assert.Throws<KeyNotFoundException>(() => setup.GetBonus((BonusKind)99));
+    }
+}
