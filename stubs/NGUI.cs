@@ -54,6 +54,9 @@ public class UIProgressBar : MonoBehaviour
     public List<EventDelegate> onChange = new List<EventDelegate>();
     float current;
 
+    // As NGUI, the bar reports its value once when it starts.
+    void Start() => EventDelegate.Execute(onChange);
+
     public float value {
         get => current;
         set {

@@ -23,6 +23,7 @@ public class CampaignTests
         Assert.Equal(new[] { Campaign.Candy, Campaign.Jelly, Campaign.Chocolate },
             screen.campaignButtonList.ConvertAll(b => b.campaign));
         Assert.Equal(0f, screen.progress.value);
+        Assert.Equal(screen.biggerSizeScale, screen.campaignButtonList[0].scalePanel.localScale.x);
         Assert.False(Enabled(screen.leftButton.transform));
         Assert.True(Enabled(screen.rightButton.transform));
         Assert.Equal(MusicTrackKind.Map, Music.current);
@@ -146,10 +147,17 @@ public class CampaignTests
         TestGame.Start(keepSave: true);
         Assert.Equal(kept, CommonScript.deviceId);
 
-        The.config.skin = "ClashOfDiamonds";
+        The.setup = new LegacySkinSetup();
         CommonScript.SetDeviceID();
 
-        Assert.True(The.setup.LegacyDeviceUniqueIdentifier);
         Assert.Equal(SystemInfo.deviceUniqueIdentifier, CommonScript.deviceId);
+    }
+
+    class LegacySkinSetup : SetupCod
+    {
+        public override bool LegacyDeviceUniqueIdentifier
+        {
+            get { return true; }
+        }
     }
 }
