@@ -137,14 +137,8 @@ public class EventDelegate
     public static EventDelegate Set(List<EventDelegate> list, Callback call)
     {
         list.Clear();
-        return Add(list, call);
-    }
-
-    // An equal callback already in the list is not added twice.
-    public static EventDelegate Add(List<EventDelegate> list, Callback call)
-    {
-        EventDelegate d = list.Find(e => e.callback == call);
-        if (d == null) list.Add(d = new EventDelegate(call));
+        EventDelegate d = new EventDelegate(call);
+        list.Add(d);
         return d;
     }
 

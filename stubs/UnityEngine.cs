@@ -213,7 +213,6 @@ public struct Vector2
 {
     public float x, y;
     public Vector2(float x, float y) { this.x = x; this.y = y; }
-    public static Vector2 zero => new Vector2(0, 0);
     public static Vector2 one => new Vector2(1, 1);
     public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
     {
@@ -263,13 +262,9 @@ public static class Mathf
 {
     public static float Abs(float f) => Math.Abs(f);
     public static int Max(int a, int b) => Math.Max(a, b);
-    public static float Max(float a, float b) => Math.Max(a, b);
     public static int Min(int a, int b) => Math.Min(a, b);
-    public static float Min(float a, float b) => Math.Min(a, b);
-    public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
     public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
     public static float Clamp01(float v) => Clamp(v, 0f, 1f);
-    public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     public static int RoundToInt(float f) => (int)Math.Round(f);
 }
 
@@ -285,7 +280,6 @@ public static class Application
 {
     public static bool isPlaying => true;
     public static bool isEditor => false;
-    public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
 }
 
 public static class Screen
