@@ -13,7 +13,7 @@ public static class ExampleProgram {
             if (!popup.gameObject.activeSelf) {
                 continue;
             }
-            Console.WriteLine("== " + popup.GetType().Name + ", focus on " + AutoFocusButton.focused.name);
+            Console.WriteLine("== " + popup.GetType().Name + (AutoFocusButton.focused != null ? ", focus on " + AutoFocusButton.focused.name : ""));
             foreach (UIWidget widget in popup.GetComponentsInChildren<UIWidget>()) {
                 UILabel label = widget as UILabel;
                 UISprite sprite = widget as UISprite;

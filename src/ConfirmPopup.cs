@@ -9,6 +9,7 @@ public class ConfirmPopup : IngamePopup {
     public UIButton ConfirmButton;
     public UILabel ConfirmLabel;
     internal System.Action secondButtonAction;
+    private Vector3? viewCloseButtonPosition;
 
     public static void ShowPopup(string headerText, System.Action onClose = null) {
         ShowPopup(headerText, string.Empty, null, onClose);
@@ -23,6 +24,7 @@ public class ConfirmPopup : IngamePopup {
 
     internal void Init(string headerText, string secondButtonText, System.Action secondButtonAction) {
         Header.text = headerText;
+        viewCloseButtonPosition = viewCloseButtonPosition ?? CloseButton.transform.localPosition;
         // The second button is hidden, and the close button moved to the center, unless both text
         // and action are given.
         if (string.IsNullOrEmpty(secondButtonText) || secondButtonAction == null) {
@@ -30,6 +32,8 @@ public class ConfirmPopup : IngamePopup {
             CloseButton.transform.localPosition = new Vector2(0, CloseButton.transform.localPosition.y);
         }
         else {
+            NGUITools.SetActiveSelf(ConfirmButton.gameObject, true);
+            CloseButton.transform.localPosition = viewCloseButtonPosition.Value;
             ConfirmLabel.text = secondButtonText;
             this.secondButtonAction = secondButtonAction;
         }

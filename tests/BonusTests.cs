@@ -122,24 +122,22 @@ public class BonusTests
     {
         TestGame.Start();
         List<string> calls = new List<string>();
-        ConfirmPopup.ShowPopup("Sure?", "Yes", () => calls.Add("action"), () => calls.Add("closed"));
+        ConfirmPopup.ShowPopup("5 extra moves added", () => calls.Add("closed"));
         ConfirmPopup popup = TestGame.Popup<ConfirmPopup>();
-        Assert.True(popup.ConfirmButton.gameObject.activeSelf);
-        Assert.Equal("Yes", popup.ConfirmLabel.text);
-
-        TestGame.Click(popup.ConfirmButton);
-
-        Assert.Equal(new[] { "closed", "action" }, calls);
-        Assert.False(popup.gameObject.activeSelf);
-
-        ConfirmPopup.ShowPopup("Done", () => calls.Add("closed again"));
-
-        Assert.Equal("Done", popup.Header.text);
+        Assert.Equal("5 extra moves added", popup.Header.text);
         Assert.False(popup.ConfirmButton.gameObject.activeSelf);
         Assert.Equal(0, popup.CloseButton.transform.localPosition.x);
         TestGame.Click(popup.CloseButton);
         Assert.False(popup.gameObject.activeSelf);
-        Assert.Equal("closed again", calls[2]);
+
+        ConfirmPopup.ShowPopup("Restart level 7?", "Restart", () => calls.Add("restart"), () => calls.Add("closed again"));
+
+        Assert.True(popup.ConfirmButton.gameObject.activeSelf);
+        Assert.Equal("Restart", popup.ConfirmLabel.text);
+        Assert.Equal(150, popup.CloseButton.transform.localPosition.x);
+        TestGame.Click(popup.ConfirmButton);
+        Assert.False(popup.gameObject.activeSelf);
+        Assert.Equal(new[] { "closed", "closed again", "restart" }, calls);
     }
 
     [Fact]
