@@ -6,7 +6,6 @@ using UnityEngine;
 public class CampaignSelectionButton : MonoBehaviour {
     public Campaign campaign;
     public Transform scalePanel;
-    public UILabel nameLabel;
     public CampaignSelectionScreen campaignSelectionScreen;
 
     public void CenterCampaignButton() {

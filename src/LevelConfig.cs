@@ -66,45 +66,4 @@ public class LevelConfig : LevelConfigAbstract
         }
         return result;
     }
-
-    public string Serialize()
-    {
-        return SerializeJson().ToString();
-    }
-
-    public JsonObject SerializeJson()
-    {
-        JsonObject json = new JsonObject();
-        if (width != 0) json.Add("width", width);
-        if (height != 0) json.Add("height", height);
-        if (cells != null)
-        {
-            JSONArray cellsJson = new JSONArray();
-            foreach (CellConfig o in cells)
-            {
-                cellsJson.Add(o != null ? o.SerializeJson() : new JSONValue((JsonObject)null));
-            }
-            json.Add("cells", cellsJson);
-        }
-        if (candyWeights != null)
-        {
-            JSONArray candyWeightsJson = new JSONArray();
-            foreach (CandyWeight o in candyWeights)
-            {
-                candyWeightsJson.Add(o != null ? o.SerializeJson() : new JSONValue((JsonObject)null));
-            }
-            json.Add("candyWeights", candyWeightsJson);
-        }
-        if (gates != null)
-        {
-            JSONArray gatesJson = new JSONArray();
-            foreach (Gate o in gates)
-            {
-                gatesJson.Add(o != null ? o.SerializeJson() : new JSONValue((JsonObject)null));
-            }
-            json.Add("gates", gatesJson);
-        }
-        if (test != null) json.Add("test", test.SerializeJson());
-        return json;
-    }
 }

@@ -1,4 +1,7 @@
 using UnityEngine;
 
+/// <summary>
+/// The popup's button to more games.
+/// </summary>
 public class MoreGamesButton : MonoBehaviour {
 }

@@ -1,3 +1,6 @@
+/// <summary>
+/// A bonus given once, with one reward.
+/// </summary>
 public class OneTimeBonus : Bonus
 {
     public Reward reward;

@@ -126,7 +126,7 @@ public static class PopupViews {
             button.campaign = campaign;
             button.scalePanel = button.transform;
             Sprite(button, "Icon", "Campaign" + campaign);
-            button.nameLabel = Label(button, "Name", "Campaign" + campaign);
+            Label(button, "Name", "Campaign" + campaign);
             popup.campaignButtonList.Add(button);
         }
         popup.progress = Child<UIProgressBar>(popup, "Progress");

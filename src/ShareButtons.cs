@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The share button of a popup; a click runs the action it is synced with.
+/// </summary>
 public class ShareButtons : MonoBehaviour {
     public UIButton shareButton;
 

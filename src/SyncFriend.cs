@@ -9,11 +9,6 @@ public class SyncFriend
 
 	public string name;
 
-	public static SyncFriend Deserialize(string s)
-	{
-		return SyncFriend.DeserializeJson(JsonObject.Parse(s));
-	}
-
 	public static SyncFriend DeserializeJson(JsonObject source)
 	{
 		if (source == null)
@@ -24,11 +19,6 @@ public class SyncFriend
 			uid = source.GetString("uid"),
 			name = source.GetString("name")
 		};
-	}
-
-	public string Serialize()
-	{
-		return this.SerializeJson().ToString();
 	}
 
 	public JsonObject SerializeJson()

@@ -1,3 +1,6 @@
+/// <summary>
+/// A VIP bonus with one reward.
+/// </summary>
 public class VipBonus : Bonus
 {
     public Reward reward;

@@ -47,7 +47,6 @@ public class JSONArray : IEnumerable<JSONValue>
     readonly List<JSONValue> values = new List<JSONValue>();
 
     public void Add(JSONValue value) => values.Add(value);
-    public int Length => values.Count;
     public IEnumerator<JSONValue> GetEnumerator() => values.GetEnumerator();
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     public float alpha = 1f;
-    public int width, height;
+    public int height;
 }
 
 public class UILabel : UIWidget
@@ -74,25 +74,18 @@ public abstract class UITweener : MonoBehaviour
 
     public Method method;
     public float delay;
-    public float duration = 1f;
 
-    protected static T Prepare<T>(GameObject go, float duration) where T : UITweener
-    {
-        T tween = go.GetComponent<T>() ?? go.AddComponent<T>();
-        tween.duration = duration;
-        return tween;
-    }
+    protected static T Prepare<T>(GameObject go) where T : UITweener => go.GetComponent<T>() ?? go.AddComponent<T>();
 }
 
 public class TweenPosition : UITweener
 {
-    public Vector3 from, to;
+    public Vector3 from;
 
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
-        TweenPosition tween = Prepare<TweenPosition>(go, duration);
+        TweenPosition tween = Prepare<TweenPosition>(go);
         tween.from = go.transform.localPosition;
-        tween.to = pos;
         go.transform.localPosition = pos;
         return tween;
     }
@@ -100,14 +93,13 @@ public class TweenPosition : UITweener
 
 public class TweenAlpha : UITweener
 {
-    public float from = 1f, to = 1f;
+    public float from = 1f;
 
     public static TweenAlpha Begin(GameObject go, float duration, float alpha)
     {
-        TweenAlpha tween = Prepare<TweenAlpha>(go, duration);
+        TweenAlpha tween = Prepare<TweenAlpha>(go);
         UIWidget widget = go.GetComponent<UIWidget>();
         tween.from = widget != null ? widget.alpha : 1f;
-        tween.to = alpha;
         if (widget != null) widget.alpha = alpha;
         return tween;
     }
@@ -171,7 +163,7 @@ public static class Localization
     static string[] header;
     static Dictionary<string, List<string>> rows;
 
-    public static string language { get; set; } = "English";
+    public static string language { get; } = "English";
 
     public static bool Exists(string key) => Table().ContainsKey(key);
 

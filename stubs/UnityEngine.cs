@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's UnityEngine API: only the members this project calls, with Unity's behaviour where it matters (no rendering, no frame loop).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -28,14 +27,6 @@ public class Object
                     object v = f.GetValue(c);
                     if (v is Object) {
                         f.SetValue(c, Repoint(v, map));
-                    } else if (v is object[] array) {
-                        var items = (object[])array.Clone();
-                        for (int i = 0; i < items.Length; i++) items[i] = Repoint(items[i], map);
-                        f.SetValue(c, items);
-                    } else if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>)) {
-                        var items = (IList)Activator.CreateInstance(v.GetType());
-                        foreach (object item in list) items.Add(Repoint(item, map));
-                        f.SetValue(c, items);
                     }
                 }
             }
@@ -59,11 +50,9 @@ public class Component : Object
 
     public GameObject gameObject => owner;
     public Transform transform => owner?.transform;
-    public override string name { get => owner?.name; set => owner.name = value; }
+    public override string name { get => owner?.name; }
     public T GetComponent<T>() => owner.GetComponent<T>();
-    public T GetComponentInChildren<T>(bool includeInactive = false) => owner.GetComponentInChildren<T>(includeInactive);
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
-    public void SendMessage(string methodName) => owner.SendMessage(methodName);
 
     // Calls the parameterless method of that name (any visibility, most-derived); false when there is none.
     internal bool Call(string methodName)
@@ -79,16 +68,7 @@ public class Component : Object
     }
 }
 
-public class Behaviour : Component
-{
-    bool isEnabled = true;
-
-    // As in Unity, a disabled behaviour gets its Start when it is first enabled.
-    public bool enabled {
-        get => isEnabled;
-        set { isEnabled = value; if (value) owner?.Wake(); }
-    }
-}
+public class Behaviour : Component { }
 
 public class MonoBehaviour : Behaviour { }
 
@@ -125,7 +105,6 @@ public sealed class GameObject : Object
     }
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-    public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
     public T[] GetComponentsInChildren<T>(bool includeInactive = false)
     {
@@ -162,7 +141,7 @@ public sealed class GameObject : Object
             }
         }
         foreach (Component c in tree) {
-            if (c.awoken && !c.started && c.owner.activeInHierarchy && (c as Behaviour)?.enabled != false) {
+            if (c.awoken && !c.started && c.owner.activeInHierarchy) {
                 c.started = true;
                 c.Call("Start");
             }
@@ -182,7 +161,7 @@ public sealed class GameObject : Object
             copy.components.Add(k);
         }
         copy.transform = (Transform)map[transform];
-        foreach (Transform child in transform.children) child.gameObject.CloneTree(map);
+        copy.transform.children = transform.children.Select(child => child.gameObject.CloneTree(map).transform).ToList();
         return copy;
     }
 }
@@ -223,23 +202,11 @@ public struct Vector2
     public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 }
 
-public struct Vector3 : IEquatable<Vector3>
+public struct Vector3
 {
     public float x, y, z;
     public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-    public static Vector3 zero => new Vector3(0, 0, 0);
     public static Vector3 one => new Vector3(1, 1, 1);
-
-    // As in Unity, == tolerates float rounding; Equals is exact.
-    public static bool operator ==(Vector3 a, Vector3 b)
-    {
-        float dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z;
-        return dx * dx + dy * dy + dz * dz < 1e-10f;
-    }
-    public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
-    public bool Equals(Vector3 other) => x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z);
-    public override bool Equals(object obj) => obj is Vector3 v && Equals(v);
-    public override int GetHashCode() => HashCode.Combine(x, y, z);
 }
 
 public struct Quaternion
@@ -354,6 +321,5 @@ public class HideInInspector : Attribute { }
 [AttributeUsage(AttributeTargets.Field)]
 public class HeaderAttribute : Attribute
 {
-    public readonly string header;
-    public HeaderAttribute(string header) { this.header = header; }
+    public HeaderAttribute(string header) { }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -15,22 +14,6 @@ public class BonusTests
     {
         List<Reward> rewards = Rewards();
         return new BonusResponse(rewards[day % rewards.Count], day, rewards);
-    }
-
-    private static string Output(Action action)
-    {
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try
-        {
-            action();
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return output.ToString();
     }
 
     [Fact]
@@ -70,14 +53,14 @@ public class BonusTests
         Assert.False(popup.CloseButtons.activeSelf);
         Assert.True(popup.icons[(int)RewardType.RUBIES].gameObject.activeSelf);
 
-        string shared = Output(() => TestGame.Click(popup.shareButtons.shareButton));
+        string shared = TestGame.ConsoleOutput(() => TestGame.Click(popup.shareButtons.shareButton));
 
         Assert.True(closed);
         Assert.False(popup.gameObject.activeSelf);
         Assert.Contains("SocialNetwork: would post: I got 20 rubies as my daily bonus!", shared);
 
         PlayerPrefs.SetInt("AutoShare", 1);
-        string autoShared = Output(() => DailyBonusPopup.ShowPopup(DayBonus(0)));
+        string autoShared = TestGame.ConsoleOutput(() => DailyBonusPopup.ShowPopup(DayBonus(0)));
 
         Assert.Contains("SocialNetwork: would post: I got 1 Shuffle as my daily bonus!", autoShared);
         Assert.True(popup.gameObject.activeSelf);
@@ -90,7 +73,7 @@ public class BonusTests
         DailyBonusPopup popup = TestGame.Popup<DailyBonusPopup>();
         PrefabLibrary.popups.Remove(typeof(DailyBonusPopup));
 
-        string output = Output(() => DailyBonusPopup.ShowPopup(DayBonus(1)));
+        string output = TestGame.ConsoleOutput(() => DailyBonusPopup.ShowPopup(DayBonus(1)));
 
         Assert.Contains("Warning: Popup not found: DailyBonusPopup", output);
         Assert.False(popup.gameObject.activeSelf);

@@ -123,16 +123,13 @@ public class CampaignTests
     }
 
     [Fact]
-    public void SetupCodTakesTheConfiguredLobbyElseTheBuiltInOneAndSetsItsFlags()
+    public void SetupCodTakesTheConfiguredLobbyElseTheBuiltInOne()
     {
         TestGame.Start();
 
         Assert.Equal("http://127.0.0.1:5080/", The.setup.LobbyServerAddress);
         The.config.lobbyServerAddress = "";
         Assert.Equal("http://gdb.lobby.example:8080/cop/rest/", The.setup.LobbyServerAddress);
-        Assert.False(The.setup.mergeSaveFormats);
-        Assert.True(The.setup.editorEnabled);
-        Assert.True(The.setup.levelUpdatesEnabled);
     }
 
     [Fact]

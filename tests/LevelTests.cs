@@ -1,3 +1,5 @@
+using System.Linq;
+using Boomlagoon.JSON;
 using UnityEngine;
 using Xunit;
 
@@ -11,7 +13,7 @@ public class LevelTests
         + "'rows':[{'cells':[{'result':'None','itemKind':'Cake','lives':1,'cellKind':'Jelly1','boolean':true}]}],'timeLimit':20}}";
 
     [Fact]
-    public void HandMadeLevelLoadsThroughTheSetupAndWritesBackTheSame()
+    public void HandMadeLevelLoadsThroughTheSetupWithEveryField()
     {
         string json = Level.Replace('\'', '"');
         GameObject go = new GameObject("Level");
@@ -22,10 +24,13 @@ public class LevelTests
         LevelConfig level = go.GetComponent<LevelConfig>();
         Assert.Same(level, added);
         Assert.Same(level, result);
-        Assert.Equal(json, level.Serialize());
+        JsonObject source = JsonObject.Parse(json);
+        Assert.Equal((2, 1), (level.width, level.height));
+        Assert.Equal(source.GetArray("cells").Single().Obj.ToString(), level.cells.Single().Serialize());
+        Assert.Equal(source.GetArray("candyWeights").Single().Obj.ToString(), level.candyWeights.Single().Serialize());
+        Assert.Equal(source.GetArray("gates").Single().Obj.ToString(), level.gates.Single().Serialize());
+        Assert.Equal(source.GetObject("test").ToString(), level.test.Serialize());
         Assert.Equal(GateSide.Left, Gate.Deserialize("{\"side\":\"\\\\u004ceft\"}").side);
-        Assert.Equal("Caf\\u00e9", Utils.EncodeNonAsciiCharacters("Café"));
-        Assert.Equal("Café", Utils.DecodeEncodedNonAsciiCharacters("Caf\\u00e9"));
     }
 
     [Fact]

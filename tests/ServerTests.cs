@@ -88,17 +88,7 @@ public class ServerTests
         Assert.Equal(CommonScript.deviceId, envelope.GetString("deviceId"));
         Assert.Equal("friend-7", envelope.GetObject("request").GetString("uid"));
 
-        TextWriter error = Console.Error;
-        StringWriter log = new StringWriter();
-        Console.SetError(log);
-        try
-        {
-            ReferralRequest.ReportRefererRequest("friend-7");
-        }
-        finally
-        {
-            Console.SetError(error);
-        }
-        Assert.Contains("integration/referral failed", log.ToString());
+        string log = TestGame.ConsoleOutput(() => ReferralRequest.ReportRefererRequest("friend-7"));
+        Assert.Contains("integration/referral failed", log);
     }
 }

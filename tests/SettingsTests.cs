@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -31,14 +30,10 @@ public class SettingsTests
     {
         ProjectConfig config = NewConfig();
         Fill(config);
-        StringWriter log = new StringWriter();
-        TextWriter error = Console.Error;
-        Console.SetError(log);
-        ProjectConfig.Deserialize("{'MaxQuality':'Ultra','partner':'Nobody','flags':['Testing','Bogus'],'levelCount':[{'key':'Nowhere'}]}"
-            .Replace('\'', '"'), config);
-        Console.SetError(error);
+        string log = TestGame.ConsoleOutput(() => ProjectConfig.Deserialize(
+            "{'MaxQuality':'Ultra','partner':'Nobody','flags':['Testing','Bogus'],'levelCount':[{'key':'Nowhere'}]}".Replace('\'', '"'), config));
 
-        Assert.Equal(4, log.ToString().Split("Enum parse error").Length - 1);
+        Assert.Equal(4, log.Split("Enum parse error").Length - 1);
         Assert.Equal(Quality.LegacyMobile, config.MaxQuality);
         Assert.Equal(PartnerKind.None, config.partner);
         Assert.Equal(new[] { Flag.Testing, Flag.None }, config.flags);

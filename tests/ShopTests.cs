@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -187,7 +186,7 @@ public class ShopTests
         TestGame.Start();
         BuySpellPopup popup = TestGame.Popup<BuySpellPopup>();
         UITable grid = popup.ButtonGrid;
-        Assert.Equal("", RegisterLog(popup));
+        Assert.Equal("", TestGame.ConsoleOutput(() => PrefabLibrary.Register(popup)));
 
         popup.ButtonGrid = null;
         Assert.Null(popup.GetIntegrityCheckNotice());
@@ -197,12 +196,12 @@ public class ShopTests
         popup.ButtonGrid = null;
         Assert.Null(popup.GetIntegrityCheckNotice());
         Assert.Same(grid, popup.ButtonGrid);
-        Assert.Contains("version 5, needs 10", RegisterLog(popup));
+        Assert.Contains("version 5, needs 10", TestGame.ConsoleOutput(() => PrefabLibrary.Register(popup)));
 
         popup.videoAdButton = null;
         popup.ButtonGrid = null;
         Assert.Equal("No button grid component found - should be parent of buttons!", popup.GetIntegrityCheckNotice());
-        Assert.Contains("version 0, needs 10", RegisterLog(popup));
+        Assert.Contains("version 0, needs 10", TestGame.ConsoleOutput(() => PrefabLibrary.Register(popup)));
     }
 
     [Fact]
@@ -226,15 +225,5 @@ public class ShopTests
         Assert.Equal(PurchaseType.RubyPurchase, defaults.purchaseType);
         Assert.Equal("{\"purchaseType\":\"RubyPurchase\"}", defaults.Serialize());
         Assert.Null(ItemPrice.Deserialize("not json"));
-    }
-
-    private static string RegisterLog(IngamePopup popup)
-    {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        PrefabLibrary.Register(popup);
-        Console.SetOut(console);
-        return log.ToString();
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -34,5 +36,27 @@ static class TestGame
     public static void Click(Component button)
     {
         button.gameObject.SendMessage("OnClick");
+    }
+
+    /// <summary>
+    /// Runs the action and returns what it wrote to the console, output and errors both.
+    /// </summary>
+    public static string ConsoleOutput(Action action)
+    {
+        TextWriter output = Console.Out;
+        TextWriter error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        Console.SetError(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(output);
+            Console.SetError(error);
+        }
+        return log.ToString();
     }
 }

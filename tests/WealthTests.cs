@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Boomlagoon.JSON;
 using Xunit;
 
@@ -90,20 +89,10 @@ public class WealthTests
     public void OlderSavesGivePlainNumbersUnknownNamesLegacyEnchantsAndEitherHeartTimestamp()
     {
         TestGame.Start();
-        TextWriter error = Console.Error;
-        StringWriter log = new StringWriter();
-        Console.SetError(log);
-        ServerSynchronizedWealth read;
-        try
-        {
-            read = ServerSynchronizedWealth.Deserialize("{\"Resources\":{\"GOLD\":40,\"LIVES\":2},\"enchants\":[\"LIVES\"],"
-                + "\"lastHeartIncrease\":\"2024-05-06 07:08:09\"}");
-        }
-        finally
-        {
-            Console.SetError(error);
-        }
-        Assert.Contains("GOLD", log.ToString());
+        ServerSynchronizedWealth read = null;
+        string log = TestGame.ConsoleOutput(() => read = ServerSynchronizedWealth.Deserialize(
+            "{\"Resources\":{\"GOLD\":40,\"LIVES\":2},\"enchants\":[\"LIVES\"],\"lastHeartIncrease\":\"2024-05-06 07:08:09\"}"));
+        Assert.Contains("GOLD", log);
         Assert.Equal(40, read.Get(WealthType.RUBIES));
         Assert.Equal(2, read.Get(WealthType.LIVES));
         Assert.True(read.HasEnchant(WealthType.LIVES));
