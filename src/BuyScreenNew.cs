@@ -84,7 +84,7 @@ public class BuyScreenNew : IngamePopup {
                 // matches the entries in availableIndexes.
                 purchaseIndex++;
 
-                if (horizontalButtons == false || i < maxCount) {
+                if (i < maxCount) {
                     // When availableIndexes is set, only packs whose 1-based position equals the
                     // next expected index get a button, in list order; all others are skipped.
                     if (availableIndexes != null && availableIndexes.Count > 0 && (i >= availableIndexes.Count || availableIndexes[i] != purchaseIndex)) {

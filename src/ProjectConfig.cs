@@ -982,9 +982,9 @@ public class ProjectConfig : MonoBehaviour
 			levelCountDict.Add (item.key, item.value);
 		}
 
-		// supportedPartnersSet is never cleared, so a Reset adds to the partners already present
-		// and never removes any. The list is used without a null check, and it is left null when
-		// the field is neither set in the Inspector nor loaded from JSON.
+		// The list is used without a null check, and it is left null when the field is neither
+		// set in the Inspector nor loaded from JSON.
+		supportedPartnersSet = new HashSet<PartnerKind> ();
 		supportedPartners.ForEach (delegate(PartnerKind kind) {
 			supportedPartnersSet.Add (kind);
 		});

@@ -1,6 +1,7 @@
 using Boomlagoon.JSON;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -51,8 +52,7 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 			serverSynchronizedWealth.Resources = new Dictionary<WealthType, pint>();
 			foreach (KeyValuePair<string, JSONValue> keyValuePair in @object)
 			{
-				// An unknown key falls back to RUBIES, and a second fallback then makes Add throw
-				// on the duplicate key.
+				// An unknown key is skipped.
 				WealthType key = WealthType.RUBIES;
 				try
 				{
@@ -65,6 +65,7 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 				catch (Exception ex)
 				{
 					Debug.LogError("Enum parse error " + ex);
+					continue;
 				}
 				PintHelper.PushMemberName(key.ToString());
 				pint value = pint.Parse(keyValuePair.Value);
@@ -93,6 +94,7 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 				catch (Exception ex2)
 				{
 					Debug.LogError("Enum parse error " + ex2);
+					continue;
 				}
 				serverSynchronizedWealth.enchants.Add(item);
 			}
@@ -117,6 +119,7 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 				catch (Exception ex3)
 				{
 					Debug.LogError("Enum parse error " + ex3);
+					continue;
 				}
 				PintHelper.PushMemberName(key2.ToString());
 				WealthEnchant value2 = WealthEnchant.DeserializeJson(keyValuePair2.Value.Obj);
@@ -132,7 +135,7 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 		{
 			try
 			{
-				serverSynchronizedWealth.lastHeartIncrease = DateTime.Parse(source.GetString("lastHeartIncrease"));
+				serverSynchronizedWealth.lastHeartIncrease = DateTime.Parse(source.GetString("lastHeartIncrease"), null, DateTimeStyles.RoundtripKind);
 			}
 			catch (FormatException)
 			{
@@ -145,7 +148,7 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 		{
 			try
 			{
-				serverSynchronizedWealth.LastHeartIncrease = DateTime.Parse(source.GetString("LastHeartIncrease"));
+				serverSynchronizedWealth.LastHeartIncrease = DateTime.Parse(source.GetString("LastHeartIncrease"), null, DateTimeStyles.RoundtripKind);
 			}
 			catch (FormatException)
 			{
@@ -214,13 +217,13 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 		PintHelper.PushMemberName("lastHeartIncrease");
 		if (this.lastHeartIncrease != default(DateTime))
 		{
-			jsonObject.Add("lastHeartIncrease", this.lastHeartIncrease.ToString());
+			jsonObject.Add("lastHeartIncrease", this.lastHeartIncrease.ToString("o"));
 		}
 		PintHelper.PopMemberName();
 		PintHelper.PushMemberName("LastHeartIncrease");
 		if (this.LastHeartIncrease != default(DateTime))
 		{
-			jsonObject.Add("LastHeartIncrease", this.LastHeartIncrease.ToString());
+			jsonObject.Add("LastHeartIncrease", this.LastHeartIncrease.ToString("o"));
 		}
 		PintHelper.PopMemberName();
 		return jsonObject;

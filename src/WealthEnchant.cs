@@ -71,7 +71,7 @@ public class WealthEnchant
 			// The null check can never be true here; in effect only a default DateTime is skipped.
 			if ((dateTime.GetValueOrDefault() != default(DateTime)) || dateTime == null)
 			{
-				jsonObject.Add("expirationTime", this.expirationTime.ToString());
+				jsonObject.Add("expirationTime", this.expirationTime.Value.ToString("o"));
 			}
 		}
 		return jsonObject;

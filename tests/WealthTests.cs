@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Boomlagoon.JSON;
 using Xunit;
 
@@ -91,11 +92,12 @@ public class WealthTests
         TestGame.Start();
         ServerSynchronizedWealth read = null;
         string log = TestGame.ConsoleOutput(() => read = ServerSynchronizedWealth.Deserialize(
-            "{\"Resources\":{\"GOLD\":40,\"LIVES\":2},\"enchants\":[\"LIVES\"],\"lastHeartIncrease\":\"2024-05-06 07:08:09\"}"));
+            "{\"Resources\":{\"GOLD\":40,\"RUBIES\":7,\"LIVES\":2},\"enchants\":[\"LIVES\",\"GOLD\"],\"enchantsDict\":{\"BOOST\":{}},\"lastHeartIncrease\":\"2024-05-06 07:08:09\"}"));
         Assert.Contains("GOLD", log);
-        Assert.Equal(40, read.Get(WealthType.RUBIES));
+        Assert.Equal(7, read.Get(WealthType.RUBIES));
         Assert.Equal(2, read.Get(WealthType.LIVES));
         Assert.True(read.HasEnchant(WealthType.LIVES));
+        Assert.False(read.HasEnchant(WealthType.RUBIES));
         Assert.Null(read.GetEnchantExpiration(WealthType.LIVES));
         Assert.Empty(read.enchants);
         Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9), read.LastHeartIncrease);
@@ -111,5 +113,12 @@ public class WealthTests
         Near(end, WealthEnchant.Deserialize(new WealthEnchant(TimeSpan.FromMinutes(30)).Serialize()).expirationTime);
         Assert.False(WealthEnchant.Deserialize("{}").CanExpire());
         Assert.False(WealthEnchant.Deserialize("{\"expirationTime\":\"soon\"}").CanExpire());
+
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        string save = new WealthEnchant(TimeSpan.FromMinutes(30)).Serialize();
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Near(end, WealthEnchant.Deserialize(save).expirationTime);
+        CultureInfo.CurrentCulture = culture;
     }
 }
