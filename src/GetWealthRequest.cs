@@ -29,8 +29,7 @@ public class GetWealthRequest : AbstractRequest
 		{
 			return null;
 		}
-		GetWealthRequest getWealthRequest = new GetWealthRequest();
-		return getWealthRequest;
+		return new GetWealthRequest();
 	}
 
 	public override string Serialize()

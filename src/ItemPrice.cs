@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using Boomlagoon.JSON;
 using UnityEngine;
 
@@ -40,7 +39,7 @@ public class ItemPrice
 	{
 	}
 
-	public ItemPrice(float price, int baseRubies, int bonusRubies, float priceUsd, [Optional, DefaultParameterValue(0)] int productId, [Optional, DefaultParameterValue(false)] bool hidden, [Optional, DefaultParameterValue(false)] bool givesNoAds, [Optional, DefaultParameterValue(PurchaseType.RubyPurchase)] PurchaseType type)
+	public ItemPrice(float price, int baseRubies, int bonusRubies, float priceUsd, int productId = 0, bool hidden = false, bool givesNoAds = false, PurchaseType type = PurchaseType.RubyPurchase)
 	{
 		this.price = price;
 		this.baseRubies = baseRubies;
@@ -66,18 +65,18 @@ public class ItemPrice
 		ItemPrice itemPrice = new ItemPrice();
 		// A missing or non-numeric price reads as NaN and leaves the field at zero instead of
 		// storing NaN.
-		float number = (float)source.GetNumber("price");
-		if (!float.IsNaN(number))
+		float price = (float)source.GetNumber("price");
+		if (!float.IsNaN(price))
 		{
-			itemPrice.price = number;
+			itemPrice.price = price;
 		}
 		// Integer fields are narrowed from long, so values outside the int range wrap.
 		itemPrice.baseRubies = (int)source.GetLong("baseRubies");
 		itemPrice.bonusRubies = (int)source.GetLong("bonusRubies");
-		float number2 = (float)source.GetNumber("priceUsd");
-		if (!float.IsNaN(number2))
+		float priceUsd = (float)source.GetNumber("priceUsd");
+		if (!float.IsNaN(priceUsd))
 		{
-			itemPrice.priceUsd = number2;
+			itemPrice.priceUsd = priceUsd;
 		}
 		itemPrice.productId = (int)source.GetLong("productId");
 		itemPrice.hidden = source.GetBoolean("hidden");
@@ -91,7 +90,7 @@ public class ItemPrice
 			string text = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("purchaseType"));
 			if (text != string.Empty)
 			{
-				itemPrice.purchaseType = (PurchaseType)((int)Enum.Parse(typeof(PurchaseType), text));
+				itemPrice.purchaseType = (PurchaseType)Enum.Parse(typeof(PurchaseType), text);
 			}
 		}
 		catch (Exception ex)
@@ -113,23 +112,23 @@ public class ItemPrice
 		// the same defaults.
 		if (this.price != 0f)
 		{
-			jsonObject.Add("price", (double)this.price);
+			jsonObject.Add("price", this.price);
 		}
 		if (this.baseRubies != 0)
 		{
-			jsonObject.Add("baseRubies", (long)this.baseRubies);
+			jsonObject.Add("baseRubies", this.baseRubies);
 		}
 		if (this.bonusRubies != 0)
 		{
-			jsonObject.Add("bonusRubies", (long)this.bonusRubies);
+			jsonObject.Add("bonusRubies", this.bonusRubies);
 		}
 		if (this.priceUsd != 0f)
 		{
-			jsonObject.Add("priceUsd", (double)this.priceUsd);
+			jsonObject.Add("priceUsd", this.priceUsd);
 		}
 		if (this.productId != 0)
 		{
-			jsonObject.Add("productId", (long)this.productId);
+			jsonObject.Add("productId", this.productId);
 		}
 		if (this.hidden)
 		{
@@ -137,7 +136,7 @@ public class ItemPrice
 		}
 		if (this.discount != 0)
 		{
-			jsonObject.Add("discount", (long)this.discount);
+			jsonObject.Add("discount", this.discount);
 		}
 		if (this.givesNoAds)
 		{
@@ -157,7 +156,7 @@ public class ItemPrice
 	/// <param name="bonusRubies">Bonus ruby count.</param>
 	/// <param name="priceUsd">Price in usd.</param>
 	/// <param name="discount">Discount in percent.</param>
-	public static ItemPrice ConstructWithDiscount(float price, int baseRubies, int bonusRubies, float priceUsd, int discount, [Optional, DefaultParameterValue(0)] int productId, [Optional, DefaultParameterValue(false)] bool hidden, [Optional, DefaultParameterValue(false)] bool givesNoAds, [Optional, DefaultParameterValue(PurchaseType.RubyPurchase)] PurchaseType type)
+	public static ItemPrice ConstructWithDiscount(float price, int baseRubies, int bonusRubies, float priceUsd, int discount, int productId = 0, bool hidden = false, bool givesNoAds = false, PurchaseType type = PurchaseType.RubyPurchase)
 	{
 		// Same as the main constructor, with discount set afterwards because the constructor takes
 		// no discount.

@@ -36,17 +36,17 @@ public class PurchaseItemPricePair
 			string text = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("purchaseKind"));
 			if (text != string.Empty)
 			{
-				purchaseItemPricePair.purchaseKind = (PurchaseKind)((int)Enum.Parse(typeof(PurchaseKind), text));
+				purchaseItemPricePair.purchaseKind = (PurchaseKind)Enum.Parse(typeof(PurchaseKind), text);
 			}
 		}
 		catch (Exception ex)
 		{
 			Debug.LogError("Enum parse error " + ex);
 		}
-		JsonObject @object = source.GetObject("value");
-		if (@object != null)
+		JsonObject valueObject = source.GetObject("value");
+		if (valueObject != null)
 		{
-			purchaseItemPricePair.value = ItemPrice.DeserializeJson(@object);
+			purchaseItemPricePair.value = ItemPrice.DeserializeJson(valueObject);
 		}
 		return purchaseItemPricePair;
 	}

@@ -63,7 +63,7 @@ public class SaveLogInfo : RequestDecoder<SaveLogInfo>
 		}
 		if (this.format != 0)
 		{
-			jsonObject.Add("format", (long)this.format);
+			jsonObject.Add("format", this.format);
 		}
 		return jsonObject;
 	}
@@ -73,11 +73,6 @@ public class SaveLogInfo : RequestDecoder<SaveLogInfo>
 	/// </summary>
 	public override string ToString()
 	{
-		return string.Format("Description: {0}, SaveHash: {1}, CreatedAt: {2}, Format: {3}", new object[] {
-			this.description,
-			this.saveHash,
-			this.createdAt,
-			this.format
-		});
+		return string.Format("Description: {0}, SaveHash: {1}, CreatedAt: {2}, Format: {3}", this.description, this.saveHash, this.createdAt, this.format);
 	}
 }

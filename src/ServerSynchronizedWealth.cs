@@ -44,22 +44,22 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 		// Each Push is matched by a Pop below so pint parsing knows which member it is reading;
 		// keep them paired.
 		PintHelper.PushMemberName("Resources");
-		JsonObject @object = source.GetObject("Resources");
-		if (@object != null)
+		JsonObject resourcesObject = source.GetObject("Resources");
+		if (resourcesObject != null)
 		{
 			// A Resources object in JSON replaces the defaults entirely, so absent resource types
 			// are no longer present.
 			serverSynchronizedWealth.Resources = new Dictionary<WealthType, pint>();
-			foreach (KeyValuePair<string, JSONValue> keyValuePair in @object)
+			foreach (KeyValuePair<string, JSONValue> entry in resourcesObject)
 			{
 				// An unknown key is skipped.
 				WealthType key = WealthType.RUBIES;
 				try
 				{
-					string text = Utils.DecodeEncodedNonAsciiCharacters(keyValuePair.Key);
+					string text = Utils.DecodeEncodedNonAsciiCharacters(entry.Key);
 					if (text != string.Empty)
 					{
-						key = (WealthType)((int)Enum.Parse(typeof(WealthType), text));
+						key = (WealthType)Enum.Parse(typeof(WealthType), text);
 					}
 				}
 				catch (Exception ex)
@@ -68,32 +68,32 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 					continue;
 				}
 				PintHelper.PushMemberName(key.ToString());
-				pint value = pint.Parse(keyValuePair.Value);
+				pint value = pint.Parse(entry.Value);
 				PintHelper.PopMemberName();
 				serverSynchronizedWealth.Resources.Add(key, value);
 			}
 		}
 		PintHelper.PopMemberName();
 		PintHelper.PushMemberName("enchants");
-		JSONArray array = source.GetArray("enchants");
-		if (array != null)
+		JSONArray enchantsArray = source.GetArray("enchants");
+		if (enchantsArray != null)
 		{
 			// Legacy list of enchant types; OnDeserialized turns each into an indefinite enchant.
 			serverSynchronizedWealth.enchants = new HashSet<WealthType>();
-			foreach (JSONValue jsonvalue in array)
+			foreach (JSONValue value in enchantsArray)
 			{
 				WealthType item = WealthType.RUBIES;
 				try
 				{
-					string text2 = Utils.DecodeEncodedNonAsciiCharacters(jsonvalue.Str);
-					if (text2 != string.Empty)
+					string text = Utils.DecodeEncodedNonAsciiCharacters(value.Str);
+					if (text != string.Empty)
 					{
-						item = (WealthType)((int)Enum.Parse(typeof(WealthType), text2));
+						item = (WealthType)Enum.Parse(typeof(WealthType), text);
 					}
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					Debug.LogError("Enum parse error " + ex2);
+					Debug.LogError("Enum parse error " + ex);
 					continue;
 				}
 				serverSynchronizedWealth.enchants.Add(item);
@@ -101,30 +101,30 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 		}
 		PintHelper.PopMemberName();
 		PintHelper.PushMemberName("enchantsDict");
-		JsonObject object2 = source.GetObject("enchantsDict");
-		if (object2 != null)
+		JsonObject enchantsDictObject = source.GetObject("enchantsDict");
+		if (enchantsDictObject != null)
 		{
 			serverSynchronizedWealth.enchantsDict = new Dictionary<WealthType, WealthEnchant>();
-			foreach (KeyValuePair<string, JSONValue> keyValuePair2 in object2)
+			foreach (KeyValuePair<string, JSONValue> entry in enchantsDictObject)
 			{
-				WealthType key2 = WealthType.RUBIES;
+				WealthType key = WealthType.RUBIES;
 				try
 				{
-					string text3 = Utils.DecodeEncodedNonAsciiCharacters(keyValuePair2.Key);
-					if (text3 != string.Empty)
+					string text = Utils.DecodeEncodedNonAsciiCharacters(entry.Key);
+					if (text != string.Empty)
 					{
-						key2 = (WealthType)((int)Enum.Parse(typeof(WealthType), text3));
+						key = (WealthType)Enum.Parse(typeof(WealthType), text);
 					}
 				}
-				catch (Exception ex3)
+				catch (Exception ex)
 				{
-					Debug.LogError("Enum parse error " + ex3);
+					Debug.LogError("Enum parse error " + ex);
 					continue;
 				}
-				PintHelper.PushMemberName(key2.ToString());
-				WealthEnchant value2 = WealthEnchant.DeserializeJson(keyValuePair2.Value.Obj);
+				PintHelper.PushMemberName(key.ToString());
+				WealthEnchant value = WealthEnchant.DeserializeJson(entry.Value.Obj);
 				PintHelper.PopMemberName();
-				serverSynchronizedWealth.enchantsDict.Add(key2, value2);
+				serverSynchronizedWealth.enchantsDict.Add(key, value);
 			}
 		}
 		PintHelper.PopMemberName();
@@ -175,43 +175,43 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 		PintHelper.PushMemberName("Resources");
 		if (this.Resources != null)
 		{
-			JsonObject jsonObject2 = new JsonObject();
-			foreach (KeyValuePair<WealthType, pint> keyValuePair in this.Resources)
+			JsonObject resourcesObject = new JsonObject();
+			foreach (KeyValuePair<WealthType, pint> entry in this.Resources)
 			{
-				PintHelper.PushMemberName(keyValuePair.Key.ToString());
+				PintHelper.PushMemberName(entry.Key.ToString());
 				// Resource values are written in their encrypted save form, not as plain numbers.
-				jsonObject2.Add(keyValuePair.Key.ToString(), keyValuePair.Value.EncryptForSave());
+				resourcesObject.Add(entry.Key.ToString(), entry.Value.EncryptForSave());
 				PintHelper.PopMemberName();
 			}
-			jsonObject.Add("Resources", jsonObject2);
+			jsonObject.Add("Resources", resourcesObject);
 		}
 		PintHelper.PopMemberName();
 		PintHelper.PushMemberName("enchants");
 		if (this.enchants != null)
 		{
-			JSONArray jsonarray = new JSONArray();
+			JSONArray enchantsArray = new JSONArray();
 			foreach (WealthType wealthType in this.enchants)
 			{
-				jsonarray.Add(wealthType.ToString());
+				enchantsArray.Add(wealthType.ToString());
 			}
-			jsonObject.Add("enchants", jsonarray);
+			jsonObject.Add("enchants", enchantsArray);
 		}
 		PintHelper.PopMemberName();
 		PintHelper.PushMemberName("enchantsDict");
 		if (this.enchantsDict != null)
 		{
-			JsonObject jsonObject3 = new JsonObject();
-			foreach (KeyValuePair<WealthType, WealthEnchant> keyValuePair2 in this.enchantsDict)
+			JsonObject enchantsDictObject = new JsonObject();
+			foreach (KeyValuePair<WealthType, WealthEnchant> entry in this.enchantsDict)
 			{
-				PintHelper.PushMemberName(keyValuePair2.Key.ToString());
+				PintHelper.PushMemberName(entry.Key.ToString());
 				// Null enchant entries are dropped from the output.
-				if (keyValuePair2.Value != null)
+				if (entry.Value != null)
 				{
-					jsonObject3.Add(keyValuePair2.Key.ToString(), keyValuePair2.Value.SerializeJson());
+					enchantsDictObject.Add(entry.Key.ToString(), entry.Value.SerializeJson());
 				}
 				PintHelper.PopMemberName();
 			}
-			jsonObject.Add("enchantsDict", jsonObject3);
+			jsonObject.Add("enchantsDict", enchantsDictObject);
 		}
 		PintHelper.PopMemberName();
 		PintHelper.PushMemberName("lastHeartIncrease");
@@ -257,7 +257,7 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 		{
 			return false;
 		}
-		this.Resources[resourceType] = (pint)((int)this.Resources[resourceType] - value);
+		this.Resources[resourceType] = this.Resources[resourceType] - value;
 		return true;
 	}
 
@@ -266,10 +266,10 @@ public class ServerSynchronizedWealth : RequestDecoder<ServerSynchronizedWealth>
 	/// </summary>
 	public int Get(WealthType resourceType)
 	{
-		pint pint2;
-		if (this.Resources.TryGetValue(resourceType, out pint2))
+		pint value;
+		if (this.Resources.TryGetValue(resourceType, out value))
 		{
-			return pint2;
+			return value;
 		}
 		return 0;
 	}

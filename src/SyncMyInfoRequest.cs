@@ -79,7 +79,7 @@ public class SyncMyInfoRequest : AbstractRequest
 		// An age of zero is omitted, so it reads back as zero.
 		if (this.age != 0)
 		{
-			jsonObject.Add("age", (long)this.age);
+			jsonObject.Add("age", this.age);
 		}
 		if (this.lang != null)
 		{

@@ -14,7 +14,7 @@ public class WealthEnchant
 
 	public WealthEnchant(TimeSpan expiresIn)
 	{
-		this.expirationTime = new DateTime?(DateTime.Now.Add(expiresIn));
+		this.expirationTime = DateTime.Now.Add(expiresIn);
 	}
 
 	public WealthEnchant()
@@ -41,7 +41,7 @@ public class WealthEnchant
 			{
 				try
 				{
-					wealthEnchant.expirationTime = new DateTime?(DateTime.Parse(source.GetString("expirationTime")));
+					wealthEnchant.expirationTime = DateTime.Parse(source.GetString("expirationTime"));
 				}
 				catch (FormatException)
 				{
@@ -67,9 +67,8 @@ public class WealthEnchant
 		jsonObject.Add("_t", "WealthEnchant");
 		if (this.expirationTime.HasValue)
 		{
-			DateTime? dateTime = this.expirationTime;
-			// The null check can never be true here; in effect only a default DateTime is skipped.
-			if ((dateTime.GetValueOrDefault() != default(DateTime)) || dateTime == null)
+			// A default DateTime is skipped.
+			if (this.expirationTime != default(DateTime))
 			{
 				jsonObject.Add("expirationTime", this.expirationTime.Value.ToString("o"));
 			}
@@ -105,16 +104,16 @@ public class WealthEnchant
 		{
 			if (this.expirationTime != null && this.expirationTime.Value > DateTime.Now)
 			{
-				this.expirationTime = new DateTime?(this.expirationTime.Value.Add(expiresIn));
+				this.expirationTime = this.expirationTime.Value.Add(expiresIn);
 			}
 			else
 			{
-				this.expirationTime = new DateTime?(DateTime.Now.Add(expiresIn));
+				this.expirationTime = DateTime.Now.Add(expiresIn);
 			}
 		}
 		else
 		{
-			this.expirationTime = new DateTime?(this.expirationTime.Value.Add(expiresIn));
+			this.expirationTime = this.expirationTime.Value.Add(expiresIn);
 		}
 	}
 }
