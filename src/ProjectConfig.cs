@@ -215,7 +215,7 @@ public class CampaignToIntPair {
 			result.Add ("key", Utils.EncodeNonAsciiCharacters(key.ToString()));
 		}{
 			if (value != 0) {
-				result.Add ("value", (long)value);
+				result.Add ("value", value);
 			}
 		}
 		return result;
@@ -630,48 +630,48 @@ public class ProjectConfig : MonoBehaviour
 	public Boomlagoon.JSON.JsonObject SerializeJson () {
 		var result = new Boomlagoon.JSON.JsonObject();{
 			// The "_t" type tag is written but DeserializeJson never reads it.
-			result.Add ("_t", (Boomlagoon.JSON.JSONValue)"ProjectConfig");
+			result.Add ("_t", "ProjectConfig");
 		}
 		{
 			if (levelsUpdateUrl != null) {
-				result.Add ("levelsUpdateUrl", (Boomlagoon.JSON.JSONValue)levelsUpdateUrl);
+				result.Add ("levelsUpdateUrl", levelsUpdateUrl);
 			}
 		}
 		{
 			if (loadBalancerUrl != null) {
-				result.Add ("loadBalancerUrl", (Boomlagoon.JSON.JSONValue)loadBalancerUrl);
+				result.Add ("loadBalancerUrl", loadBalancerUrl);
 			}
 		}
 		{
 			if (lobbyServerAddress != null) {
-				result.Add ("lobbyServerAddress", (Boomlagoon.JSON.JSONValue)lobbyServerAddress);
+				result.Add ("lobbyServerAddress", lobbyServerAddress);
 			}
 		}
 		{
 			// Zero is left out, which reads back the same as a missing key. Serialization
 			// therefore round-trips only if GetLong yields 0 for an absent key.
 			if (LastBuildVersion != 0) {
-				result.Add ("LastBuildVersion", (long)LastBuildVersion);
+				result.Add ("LastBuildVersion", LastBuildVersion);
 			}
 		}
 		{
 			if (LastBuildMachine != null) {
-				result.Add ("LastBuildMachine", (Boomlagoon.JSON.JSONValue)LastBuildMachine);
+				result.Add ("LastBuildMachine", LastBuildMachine);
 			}
 		}
 		{
 			if (LastBuildUser != null) {
-				result.Add ("LastBuildUser", (Boomlagoon.JSON.JSONValue)LastBuildUser);
+				result.Add ("LastBuildUser", LastBuildUser);
 			}
 		}
 		{
 			if (BuildDate != null) {
-				result.Add ("BuildDate", (Boomlagoon.JSON.JSONValue)BuildDate);
+				result.Add ("BuildDate", BuildDate);
 			}
 		}
 		{
 			if (Version != null) {
-				result.Add ("Version", (Boomlagoon.JSON.JSONValue)Version);
+				result.Add ("Version", Version);
 			}
 		}
 		{
@@ -680,7 +680,7 @@ public class ProjectConfig : MonoBehaviour
 				foreach (Language item in Languages) {
 					jsonArray.Add (item.ToString());
 				}
-				result.Add ("Languages", (Boomlagoon.JSON.JSONValue)jsonArray);
+				result.Add ("Languages", jsonArray);
 			}
 		}
 		{
@@ -689,7 +689,7 @@ public class ProjectConfig : MonoBehaviour
 				foreach (Language item in AudioLanguages) {
 					jsonArray.Add (item.ToString());
 				}
-				result.Add ("AudioLanguages", (Boomlagoon.JSON.JSONValue)jsonArray);
+				result.Add ("AudioLanguages", jsonArray);
 			}
 		}{
 			// Enum fields are always written, even when None or Unknown, unlike strings, which are
@@ -699,63 +699,63 @@ public class ProjectConfig : MonoBehaviour
 			result.Add ("MaxQuality", Utils.EncodeNonAsciiCharacters(MaxQuality.ToString()));
 		}{
 			if (codename != null) {
-				result.Add ("codename", (Boomlagoon.JSON.JSONValue)codename);
+				result.Add ("codename", codename);
 			}
 		}{
 			if (bundleID != null) {
-				result.Add ("bundleID", (Boomlagoon.JSON.JSONValue)bundleID);
+				result.Add ("bundleID", bundleID);
 			}
 		}{
 			if (gameId != null) {
-				result.Add ("gameId", (Boomlagoon.JSON.JSONValue)gameId);
+				result.Add ("gameId", gameId);
 			}
 		}{
 			if (gameGroup != null) {
-				result.Add ("gameGroup", (Boomlagoon.JSON.JSONValue)gameGroup);
+				result.Add ("gameGroup", gameGroup);
 			}
 		}{
 			if (iOSAppID != null) {
-				result.Add ("iOSAppID", (Boomlagoon.JSON.JSONValue)iOSAppID);
+				result.Add ("iOSAppID", iOSAppID);
 			}
 		}{
 			if (gamePrefabsPath != null) {
-				result.Add ("gamePrefabsPath", (Boomlagoon.JSON.JSONValue)gamePrefabsPath);
+				result.Add ("gamePrefabsPath", gamePrefabsPath);
 			}
 		}{
 			if (adUnitId != null) {
-				result.Add ("adUnitId", (Boomlagoon.JSON.JSONValue)adUnitId);
+				result.Add ("adUnitId", adUnitId);
 			}
 		}{
 			if (houseAdId != null) {
-				result.Add ("houseAdId", (Boomlagoon.JSON.JSONValue)houseAdId);
+				result.Add ("houseAdId", houseAdId);
 			}
 		}{
 			if (appsFlyerKey != null) {
-				result.Add ("appsFlyerKey", (Boomlagoon.JSON.JSONValue)appsFlyerKey);
+				result.Add ("appsFlyerKey", appsFlyerKey);
 			}
 		}{
 			if (contentUrl != null) {
-				result.Add ("contentUrl", (Boomlagoon.JSON.JSONValue)contentUrl);
+				result.Add ("contentUrl", contentUrl);
 			}
 		}{
 			if (logsUrl != null) {
-				result.Add ("logsUrl", (Boomlagoon.JSON.JSONValue)logsUrl);
+				result.Add ("logsUrl", logsUrl);
 			}
 		}{
 			if (googleAnalyticsKey != null) {
-				result.Add ("googleAnalyticsKey", (Boomlagoon.JSON.JSONValue)googleAnalyticsKey);
+				result.Add ("googleAnalyticsKey", googleAnalyticsKey);
 			}
 		}{
 			if (googleAnalyticsAppName != null) {
-				result.Add ("googleAnalyticsAppName", (Boomlagoon.JSON.JSONValue)googleAnalyticsAppName);
+				result.Add ("googleAnalyticsAppName", googleAnalyticsAppName);
 			}
 		}{
 			if (rubiesPerGameBonus != 0) {
-				result.Add ("rubiesPerGameBonus", (long)rubiesPerGameBonus);
+				result.Add ("rubiesPerGameBonus", rubiesPerGameBonus);
 			}
 		}{
 			if (skin != null) {
-				result.Add ("skin", (Boomlagoon.JSON.JSONValue)skin);
+				result.Add ("skin", skin);
 			}
 		}{
 			result.Add ("defaultLanguage", Utils.EncodeNonAsciiCharacters(defaultLanguage.ToString()));
@@ -766,37 +766,37 @@ public class ProjectConfig : MonoBehaviour
 				foreach (Flag item in flags) {
 					jsonArray.Add (item.ToString());
 				}
-				result.Add ("flags", (Boomlagoon.JSON.JSONValue)jsonArray);
+				result.Add ("flags", jsonArray);
 			}
 		}{
 			result.Add ("partner", Utils.EncodeNonAsciiCharacters(partner.ToString()));
 		}{
 			if (gcmSenderId != null) {
-				result.Add ("gcmSenderId", (Boomlagoon.JSON.JSONValue)gcmSenderId);
+				result.Add ("gcmSenderId", gcmSenderId);
 			}
 		}{
 			if (googleAppId != null) {
-				result.Add ("googleAppId", (Boomlagoon.JSON.JSONValue)googleAppId);
+				result.Add ("googleAppId", googleAppId);
 			}
 		}{
 			if (toastAppkey != null) {
-				result.Add ("toastAppkey", (Boomlagoon.JSON.JSONValue)toastAppkey);
+				result.Add ("toastAppkey", toastAppkey);
 			}
 		}{
 			if (unityVideoAdsGameId != null) {
-				result.Add ("unityVideoAdsGameId", (Boomlagoon.JSON.JSONValue)unityVideoAdsGameId);
+				result.Add ("unityVideoAdsGameId", unityVideoAdsGameId);
 			}
 		}{
 			if (admobMediation != null) {
-				result.Add ("admobMediation", (Boomlagoon.JSON.JSONValue)admobMediation.SerializeJson());
+				result.Add ("admobMediation", admobMediation.SerializeJson());
 			}
 		}{
 			if (adjustToken != null) {
-				result.Add ("adjustToken", (Boomlagoon.JSON.JSONValue)adjustToken);
+				result.Add ("adjustToken", adjustToken);
 			}
 		}{
 			if (debugFacebookId != null) {
-				result.Add ("debugFacebookId", (Boomlagoon.JSON.JSONValue)debugFacebookId);
+				result.Add ("debugFacebookId", debugFacebookId);
 			}
 		}
 		{
@@ -812,7 +812,7 @@ public class ProjectConfig : MonoBehaviour
 					}
 
 				}
-				result.Add ("leaderboardsGooglePlay", (Boomlagoon.JSON.JSONValue)jsonArray);
+				result.Add ("leaderboardsGooglePlay", jsonArray);
 			}
 		}
 		{
@@ -826,7 +826,7 @@ public class ProjectConfig : MonoBehaviour
 					}
 
 				}
-				result.Add ("levelCount", (Boomlagoon.JSON.JSONValue)jsonArray);
+				result.Add ("levelCount", jsonArray);
 			}
 		}
 		{
@@ -835,11 +835,11 @@ public class ProjectConfig : MonoBehaviour
 				foreach (PartnerKind item in supportedPartners) {
 					jsonArray.Add (item.ToString());
 				}
-				result.Add ("supportedPartners", (Boomlagoon.JSON.JSONValue)jsonArray);
+				result.Add ("supportedPartners", jsonArray);
 			}
 		}{
 			if (bannerUnitId != null) {
-				result.Add ("bannerUnitId", (Boomlagoon.JSON.JSONValue)bannerUnitId);
+				result.Add ("bannerUnitId", bannerUnitId);
 			}
 		}
 		{
@@ -853,63 +853,63 @@ public class ProjectConfig : MonoBehaviour
 					}
 
 				}
-				result.Add ("prices", (Boomlagoon.JSON.JSONValue)jsonArray);
+				result.Add ("prices", jsonArray);
 			}
 		}{
 			if (FBAppID != null) {
-				result.Add ("FBAppID", (Boomlagoon.JSON.JSONValue)FBAppID);
+				result.Add ("FBAppID", FBAppID);
 			}
 		}{
 			if (FBInviteUrl != null) {
-				result.Add ("FBInviteUrl", (Boomlagoon.JSON.JSONValue)FBInviteUrl);
+				result.Add ("FBInviteUrl", FBInviteUrl);
 			}
 		}{
 			if (FBInviteImageUrl != null) {
-				result.Add ("FBInviteImageUrl", (Boomlagoon.JSON.JSONValue)FBInviteImageUrl);
+				result.Add ("FBInviteImageUrl", FBInviteImageUrl);
 			}
 		}{
 			if (kakaoAppId != null) {
-				result.Add ("kakaoAppId", (Boomlagoon.JSON.JSONValue)kakaoAppId);
+				result.Add ("kakaoAppId", kakaoAppId);
 			}
 		}{
 			if (kakaoSecret != null) {
-				result.Add ("kakaoSecret", (Boomlagoon.JSON.JSONValue)kakaoSecret);
+				result.Add ("kakaoSecret", kakaoSecret);
 			}
 		}{
 			if (avocadoCpId != null) {
-				result.Add ("avocadoCpId", (Boomlagoon.JSON.JSONValue)avocadoCpId);
+				result.Add ("avocadoCpId", avocadoCpId);
 			}
 		}{
 			if (avocadoCpKey != null) {
-				result.Add ("avocadoCpKey", (Boomlagoon.JSON.JSONValue)avocadoCpKey);
+				result.Add ("avocadoCpKey", avocadoCpKey);
 			}
 		}{
 			if (WSAName != null) {
-				result.Add ("WSAName", (Boomlagoon.JSON.JSONValue)WSAName);
+				result.Add ("WSAName", WSAName);
 			}
 		}{
 			if (WSAPublisher != null) {
-				result.Add ("WSAPublisher", (Boomlagoon.JSON.JSONValue)WSAPublisher);
+				result.Add ("WSAPublisher", WSAPublisher);
 			}
 		}{
 			if (WSAPublisherName != null) {
-				result.Add ("WSAPublisherName", (Boomlagoon.JSON.JSONValue)WSAPublisherName);
+				result.Add ("WSAPublisherName", WSAPublisherName);
 			}
 		}{
 			if (ixtyKey != null) {
-				result.Add ("ixtyKey", (Boomlagoon.JSON.JSONValue)ixtyKey);
+				result.Add ("ixtyKey", ixtyKey);
 			}
 		}{
 			if (ixtySecret != null) {
-				result.Add ("ixtySecret", (Boomlagoon.JSON.JSONValue)ixtySecret);
+				result.Add ("ixtySecret", ixtySecret);
 			}
 		}{
 			if (firebaseAPIKey != null) {
-				result.Add ("firebaseAPIKey", (Boomlagoon.JSON.JSONValue)firebaseAPIKey);
+				result.Add ("firebaseAPIKey", firebaseAPIKey);
 			}
 		}{
 			if (firebaseDatabaseURL != null) {
-				result.Add ("firebaseDatabaseURL", (Boomlagoon.JSON.JSONValue)firebaseDatabaseURL);
+				result.Add ("firebaseDatabaseURL", firebaseDatabaseURL);
 			}
 		}
 		{
@@ -920,7 +920,7 @@ public class ProjectConfig : MonoBehaviour
 					// contain nulls when serialized.
 					jsonArray.Add (item.ToString());
 				}
-				result.Add ("scenes", (Boomlagoon.JSON.JSONValue)jsonArray);
+				result.Add ("scenes", jsonArray);
 			}
 		}
 		{
@@ -929,7 +929,7 @@ public class ProjectConfig : MonoBehaviour
 				foreach (string item in featureList) {
 					jsonArray.Add (item.ToString());
 				}
-				result.Add ("featureList", (Boomlagoon.JSON.JSONValue)jsonArray);
+				result.Add ("featureList", jsonArray);
 			}
 		}
 		return result;
