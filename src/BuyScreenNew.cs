@@ -113,7 +113,7 @@ public class BuyScreenNew : IngamePopup {
     public int additionalBadgeId;
     public int additionalBonus2Id;
 
-    private void AddButton(PurchaseKind currentItemType, int ii, int maxCount, int purchaseIndex, float lowestRatio, OfferData offer = null) {
+    private void AddButton(PurchaseKind currentItemType, int buttonIndex, int maxCount, int purchaseIndex, float lowestRatio, OfferData offer = null) {
         BuyScreenButton buyScreenButton = NGUITools.AddChild(
             ButtonPrefab.transform.parent.gameObject,
             ButtonPrefab.gameObject).GetComponent<BuyScreenButton>();
@@ -127,15 +127,15 @@ public class BuyScreenNew : IngamePopup {
         // The popular pack is picked by base value 100 only when no explicit index filter is set.
         if (availableIndexes == null || availableIndexes.Count == 0) {
             if (Payments.GetItemBaseValue(currentItemType) == 100) {
-                popularId = ii;
+                popularId = buttonIndex;
             }
         }
 
         buyScreenButton.SetOffer(offer);
         buyScreenButton.SetTransparent();
 
-        buyScreenButton.Init(currentItemType, purchaseIndex, ii, lowestRatio, maxCount, popularId, additionalBadgeId, additionalBonus2Id, horizontalButtons);
-        buyScreenButton.SetPosition(ii, maxCount, horizontalButtons, horizontalButtonsCountPerRow);
+        buyScreenButton.Init(currentItemType, purchaseIndex, buttonIndex, lowestRatio, maxCount, popularId, additionalBadgeId, additionalBonus2Id, horizontalButtons);
+        buyScreenButton.SetPosition(buttonIndex, maxCount, horizontalButtons, horizontalButtonsCountPerRow);
 
         buyScreenButton.SetAction(BuyRuby);
 

@@ -38,9 +38,7 @@ public class BuySpellPopup : IngamePopup {
             popup.StartAnimation();
         }
         else {
-            bool onlyUseFinal = onlyUse;
-            bool showFingerFinal = showFinger;
-            SpellPopup.ShowPopup(spellKind, onClose, false, false, true, onlyUseFinal, showFingerFinal);
+            SpellPopup.ShowPopup(spellKind, onClose, false, false, true, onlyUse, showFinger);
         }
     }
 
@@ -126,11 +124,11 @@ public class BuySpellPopup : IngamePopup {
             OnBought(boosterPrice, false, false);
         }
         else {
-            PurchaseKind purchKind;
+            PurchaseKind purchaseKind;
             // With too few rubies, either a direct pack purchase starts or the full shop opens;
             // the booster isn't granted here.
-            if (The.rubySetup.UseFastPurchase(spellKind, out purchKind)) {
-                Payments.Purchase(purchKind);
+            if (The.rubySetup.UseFastPurchase(spellKind, out purchaseKind)) {
+                Payments.Purchase(purchaseKind);
             }
             else {
                 BuyScreenNew.ShowPopup();

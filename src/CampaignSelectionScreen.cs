@@ -198,8 +198,7 @@ public class CampaignSelectionScreen : IngamePopup {
                 if (progress != null) {
                     // Inverse of GetCurrentIndex: index 2 of four buttons gives 2/3. A single
                     // button divides by zero here.
-                    float newValue = (float)i / (float)(campaignButtonList.Count - 1);
-                    progress.value = newValue;
+                    progress.value = (float)i / (campaignButtonList.Count - 1);
                 }
                 SyncNextPrevButtons(i);
 

@@ -52,16 +52,16 @@ class CandyHelper
         switch (item.ItemKind)
         {
             case ItemKind.None:
-                    string nonett = "["+GameLogic.GetSprite(item.ItemKind, item.Color)+"]";
-                return (count + " " + nonett + " " + Localization.Get("ItemKind" + item.ItemKind));
+                    string noneCandy = "["+GameLogic.GetSprite(item.ItemKind, item.Color)+"]";
+                return (count + " " + noneCandy + " " + Localization.Get("ItemKind" + item.ItemKind));
             // These kinds add the color to the localization key, for example "ItemKind" + Normal +
             // the color name.
             case ItemKind.Normal:
             case ItemKind.LineCandy:
             case ItemKind.Fantik:
             case ItemKind.Harvest:
-                    string candyett = "["+GameLogic.GetSprite(item.ItemKind, item.Color)+"]";
-                    return (count + " " + candyett + " " + LanguageUtils.GetUnits(count, "ItemKind" + item.ItemKind + item.Color));
+                    string coloredCandy = "["+GameLogic.GetSprite(item.ItemKind, item.Color)+"]";
+                    return (count + " " + coloredCandy + " " + LanguageUtils.GetUnits(count, "ItemKind" + item.ItemKind + item.Color));
             default:
                 string candy = "["+GameLogic.GetSprite(item.ItemKind, item.Color)+"]";
                 return (count + " " + candy + " " + LanguageUtils.GetUnits(count, "ItemKind" + item.ItemKind));

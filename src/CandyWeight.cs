@@ -36,7 +36,7 @@ public class CandyWeight
             string val = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("candy"));
             if (val != string.Empty)
             {
-                result.candy = (ItemKind)Enum.Parse(typeof(ItemKind), val); ;
+                result.candy = (ItemKind)Enum.Parse(typeof(ItemKind), val);
             }
         }
         catch (Exception e)
@@ -49,7 +49,7 @@ public class CandyWeight
             string val = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("color"));
             if (val != string.Empty)
             {
-                result.color = (ColorKind)Enum.Parse(typeof(ColorKind), val); ;
+                result.color = (ColorKind)Enum.Parse(typeof(ColorKind), val);
             }
         }
         catch (Exception e)

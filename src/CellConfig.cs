@@ -70,7 +70,7 @@ public class CellConfig
             // on it.
             if (val != string.Empty)
             {
-                result.startItem = (ItemKind)Enum.Parse(typeof(ItemKind), val); ;
+                result.startItem = (ItemKind)Enum.Parse(typeof(ItemKind), val);
             }
         }
         catch (Exception e)
@@ -83,7 +83,7 @@ public class CellConfig
             string val = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("startColor"));
             if (val != string.Empty)
             {
-                result.startColor = (ColorKind)Enum.Parse(typeof(ColorKind), val); ;
+                result.startColor = (ColorKind)Enum.Parse(typeof(ColorKind), val);
             }
         }
         catch (Exception e)
@@ -96,7 +96,7 @@ public class CellConfig
             string val = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("cellKind"));
             if (val != string.Empty)
             {
-                result.cellKind = (CellKind)Enum.Parse(typeof(CellKind), val); ;
+                result.cellKind = (CellKind)Enum.Parse(typeof(CellKind), val);
             }
         }
         catch (Exception e)
@@ -116,7 +116,7 @@ public class CellConfig
             string val = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("bonusBooster"));
             if (val != string.Empty)
             {
-                result.bonusBooster = (SpellKind)Enum.Parse(typeof(SpellKind), val); ;
+                result.bonusBooster = (SpellKind)Enum.Parse(typeof(SpellKind), val);
             }
         }
         catch (Exception e)
@@ -129,7 +129,7 @@ public class CellConfig
             string val = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("gravity"));
             if (val != string.Empty)
             {
-                result.gravity = (GravityDirection)Enum.Parse(typeof(GravityDirection), val); ;
+                result.gravity = (GravityDirection)Enum.Parse(typeof(GravityDirection), val);
             }
         }
         catch (Exception e)
@@ -142,7 +142,7 @@ public class CellConfig
             string val = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("generator"));
             if (val != string.Empty)
             {
-                result.generator = (GeneratorState)Enum.Parse(typeof(GeneratorState), val); ;
+                result.generator = (GeneratorState)Enum.Parse(typeof(GeneratorState), val);
             }
         }
         catch (Exception e)

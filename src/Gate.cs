@@ -36,7 +36,7 @@ public class Gate
             string val = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("side"));
             if (val != string.Empty)
             {
-                result.side = (GateSide)Enum.Parse(typeof(GateSide), val); ;
+                result.side = (GateSide)Enum.Parse(typeof(GateSide), val);
             }
         }
         catch (Exception e)

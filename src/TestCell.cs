@@ -38,7 +38,7 @@ public class TestCell
             string val = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("result"));
             if (val != string.Empty)
             {
-                result.result = (TestCellResult)Enum.Parse(typeof(TestCellResult), val); ;
+                result.result = (TestCellResult)Enum.Parse(typeof(TestCellResult), val);
             }
         }
         catch (Exception e)
@@ -51,7 +51,7 @@ public class TestCell
             string val = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("itemKind"));
             if (val != string.Empty)
             {
-                result.itemKind = (ItemKind)Enum.Parse(typeof(ItemKind), val); ;
+                result.itemKind = (ItemKind)Enum.Parse(typeof(ItemKind), val);
             }
         }
         catch (Exception e)
@@ -65,7 +65,7 @@ public class TestCell
             string val = Utils.DecodeEncodedNonAsciiCharacters(source.GetString("cellKind"));
             if (val != string.Empty)
             {
-                result.cellKind = (CellKind)Enum.Parse(typeof(CellKind), val); ;
+                result.cellKind = (CellKind)Enum.Parse(typeof(CellKind), val);
             }
         }
         catch (Exception e)

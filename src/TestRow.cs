@@ -20,9 +20,8 @@ public class TestRow
     /// </summary>
     public TestRow(int rowNumber, int maxColumnCount)
     {
-        int columnCount = maxColumnCount;
         cells = new List<TestCell>();
-        for (int column = 0; column < columnCount; column++)
+        for (int column = 0; column < maxColumnCount; column++)
         {
             cells.Add(new TestCell());
         }
